@@ -1,0 +1,113 @@
+using ZaltaRex.Devices;
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace ZaltaRex.EclipseDataAcquisitionTool
+{
+    public class TerminalFormControl : UserControl
+    {
+        private List<string> bufferData = new List<string>();
+        private DataLogMode dataLogMode;
+        private IContainer components;
+        private GroupBox groupBox;
+        private RichTextBox richTextBox;
+
+        public TerminalFormControl()
+        {
+            this.InitializeComponent();
+            this.richTextBox.KeyPress += new KeyPressEventHandler(RichTextBox_KeyPress);
+        }
+
+        public string GroupBoxText
+        {
+            get
+            {
+                return this.groupBox.Text;
+            }
+            set
+            {
+                this.groupBox.Text = value;
+            }
+        }
+
+        /// <summary>
+        /// Only adds a handler. Calling this again leaves the earlier mode still subscribed.
+        /// </summary>
+        public void SetDataLogMode(DataLogMode mode)
+        {
+            this.dataLogMode = mode;
+            this.dataLogMode.NewLineReceived += new EventHandler<NewLineReceivedEventArgs>(DataLogMode_NewLineReceived);
+        }
+
+        /// <summary>
+        /// Keys are sent to the device, not typed locally, because the box is read-only. Any echo
+        /// comes back through NewLineReceived.
+        /// </summary>
+        private void RichTextBox_KeyPress(object sender, KeyPressEventArgs e)
+        {
+            this.dataLogMode.SendRawData(e.KeyChar.ToString());
+        }
+
+        /// <summary>
+        /// The list is cut before new lines are added, so it can go past 500. For example, 520
+        /// lines become 500, and adding 30 gives 530. The whole text is then rewritten each time.
+        /// </summary>
+        private void DataLogMode_NewLineReceived(object sender, NewLineReceivedEventArgs e)
+        {
+            this.BeginInvoke((Delegate) new MethodInvoker(() =>
+            {
+                // Skips updates queued before the handle was created or after it was destroyed.
+                if (!this.Created)
+                    return;
+                if (this.bufferData.Count > 500)
+                    this.bufferData.RemoveRange(0, this.bufferData.Count - 500);
+                this.bufferData.AddRange((IEnumerable<string>) e.Text);
+                this.richTextBox.SuspendLayout();
+                this.richTextBox.Lines = this.bufferData.ToArray();
+                this.richTextBox.Select(this.richTextBox.TextLength, 0);
+                this.richTextBox.ScrollToCaret();
+                this.richTextBox.ResumeLayout();
+            }));
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && this.components != null)
+                this.components.Dispose();
+            base.Dispose(disposing);
+        }
+
+        private void InitializeComponent()
+        {
+            this.groupBox = new GroupBox();
+            this.richTextBox = new RichTextBox();
+            this.groupBox.SuspendLayout();
+            this.SuspendLayout();
+            this.groupBox.Controls.Add((Control) this.richTextBox);
+            this.groupBox.Dock = DockStyle.Fill;
+            this.groupBox.Location = new Point(0, 0);
+            this.groupBox.Name = "groupBox";
+            this.groupBox.Size = new Size(857, 288);
+            this.groupBox.TabIndex = 0;
+            this.groupBox.TabStop = false;
+            this.richTextBox.Dock = DockStyle.Fill;
+            this.richTextBox.Location = new Point(3, 16);
+            this.richTextBox.Name = "richTextBox";
+            this.richTextBox.ReadOnly = true;
+            this.richTextBox.ScrollBars = RichTextBoxScrollBars.ForcedVertical;
+            this.richTextBox.Size = new Size(851, 269);
+            this.richTextBox.TabIndex = 0;
+            this.richTextBox.Text = "";
+            this.AutoScaleDimensions = new SizeF(6f, 13f);
+            this.AutoScaleMode = AutoScaleMode.Font;
+            this.Controls.Add((Control) this.groupBox);
+            this.Name = "TerminalFormControl";
+            this.Size = new Size(857, 288);
+            this.groupBox.ResumeLayout(false);
+            this.ResumeLayout(false);
+        }
+    }
+}
