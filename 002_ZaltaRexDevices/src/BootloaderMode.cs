@@ -288,7 +288,6 @@ namespace ZaltaRex.Devices
                     try
                     {
                         this.SerialPort.WriteLine(lines[i]);
-                        this.SerialPort.ReadTo(String.Empty);
                     }
                     catch
                     {

@@ -4,6 +4,31 @@ namespace ZaltaRex.Devices
     using System.Text.RegularExpressions;
 
     /// <summary>
+    /// Implementation of a Power Manager (PM) board for an Eclipse system.
+    /// </summary>
+    public class PowerManager : EclipseBoard
+    {
+        /// <summary>
+        /// The text for <see cref="EclipseBoard.BoardName"/> property.
+        /// </summary>
+        protected const string Name = "Power Manager";
+
+        /// <summary>
+        /// Initializes a new instance of the <see cref="PowerManager"/> class.
+        /// </summary>
+        public PowerManager()
+            : base(Name)
+        {
+            this.DataLogMode = new PowerManagerDataLogMode(this.SerialPort);
+        }
+
+        /// <summary>
+        /// Gets the <see cref="PowerManagerDataLogMode"/> instance.
+        /// </summary>
+        public PowerManagerDataLogMode DataLogMode { get; protected set; }
+    }
+
+    /// <summary>
     /// Stores real time data received from an Eclipse Power Manager board.
     /// </summary>
     public class PowerManagerRealTimeData : RealTimeData
@@ -283,6 +308,15 @@ namespace ZaltaRex.Devices
             return this.Status == eventLog.Status;
         }
 
+        /// <summary>
+        /// Takes the record's leading number as its timestamp; the subclasses add the event and
+        /// status text.
+        /// </summary>
+        protected override void ParseRegexData(Match match)
+        {
+            this.Timestamp = match.Groups[1].Value;
+        }
+
         protected virtual String Translate(AlarmCode alarmCode)
         {
             var description = String.Empty;
@@ -301,6 +335,25 @@ namespace ZaltaRex.Devices
             }
 
             return description;
+        }
+
+        /// <summary>
+        /// The control board status text: the alarms, then the flow setting on the next line. A
+        /// part with nothing to translate reads "N/A".
+        /// </summary>
+        protected virtual String Translate(AlarmCode alarmCode, Byte flowByte)
+        {
+            var alarms = this.Translate(alarmCode);
+            var flowCode = (FlowStatusCode)((flowByte & EventCode.FlowMode) != 0
+                ? flowByte & EventCode.PulseModeMask
+                : flowByte & EventCode.ContinuousModeMask);
+            String flow;
+            if (!EventCode.FlowStatusDictionary.TryGetValue(flowCode, out flow))
+            {
+                flow = "N/A";
+            }
+
+            return (alarms == String.Empty ? "N/A" : alarms) + "\r\n" + flow;
         }
 
         protected virtual String Translate(PowerManagerStatusCode statusCode)

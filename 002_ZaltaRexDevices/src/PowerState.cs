@@ -1,0 +1,8 @@
+namespace ZaltaRex.Devices
+{
+    public enum PowerState
+    {
+        Off,
+        On
+    }
+}
