@@ -188,6 +188,7 @@ namespace ZaltaRex.EclipseDataAcquisitionTool
             this.Name = "FirmwareUpgrade";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = "Flash Firmware";
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.FirmwareUpgrade_FormClosing);
             this.pnAutoDownload.ResumeLayout(false);
             this.pnPassword.ResumeLayout(false);
             this.pnPassword.PerformLayout();

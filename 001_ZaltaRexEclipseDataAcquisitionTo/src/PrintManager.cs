@@ -22,7 +22,7 @@ namespace ZaltaRex.EclipseDataAcquisitionTool
         /// <summary>
         /// The path and file name of the file to print
         /// </summary>
-        private string printReportPathName = new Uri(Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase), PrintReportFilename)).LocalPath;
+        private string printReportPathName = new Uri(Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), PrintReportFilename)).LocalPath;
 
         /// <summary>
         /// Used to print the report
@@ -95,7 +95,7 @@ namespace ZaltaRex.EclipseDataAcquisitionTool
 
             // Real-time readings come from the data log mode objects, so they are only written in
             // that mode.
-            if (mode == ApplicationMode.DataLogMode)
+            if (mode == ApplicationMode.DeviceMode)
             {
                 this.WriteRealTimeData();
             }
@@ -111,7 +111,7 @@ namespace ZaltaRex.EclipseDataAcquisitionTool
         {
             this.WriteHeader(mode);
 
-            if (mode == ApplicationMode.DataLogMode)
+            if (mode == ApplicationMode.DeviceMode)
             {
                 this.WriteRealTimeData();
             }
@@ -176,7 +176,7 @@ namespace ZaltaRex.EclipseDataAcquisitionTool
             this.streamWriter.WriteLine("Eclipse Serial Number: _________________________________");
             this.streamWriter.WriteLine();
             
-            if (mode == ApplicationMode.DataLogMode)
+            if (mode == ApplicationMode.DeviceMode)
             {
                 // The power manager versions are also read from the control board's device
                 // information, not from the power manager.

@@ -33,6 +33,8 @@ namespace ZaltaRex.EclipseDataAcquisitionTool {
             : this() {
             Closed += new EventHandler(BootloaderDialog_Closed);
             this.eclipse = eclipseDevice;
+            this.upgradeDongle = new UpgradeDongle();
+            this.StartUpgradeProcess();
         }
 
         protected override void WndProc(ref System.Windows.Forms.Message message) {
