@@ -13,6 +13,12 @@ namespace ZaltaRex.Tests
         private const string ControlBoardLine =
             "12 ST:000890 Vx: 120 Ix: 35 DCS: 2900 Tc:45 Ta: 25 Tp: 257 Pa: 147 Pp: 203 Pt: 210 ATF: 55 Ft: 200 F: 198 ODS: 45 %O2:93";
 
+        public DeviceDataTests()
+        {
+            // The E1/E2 line pattern, whatever board an earlier test left the static at.
+            ControlBoardRealTimeData.CBVersion = null;
+        }
+
         [Fact]
         public void ControlBoardLineGivesFlowModePressuresAndPurity()
         {
