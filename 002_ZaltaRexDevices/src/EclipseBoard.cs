@@ -1,9 +1,23 @@
 namespace ZaltaRex.Devices {
     using System.IO.Ports;
     using System;
+    using System.Reflection;
+    using System.Threading;
 
     public abstract class EclipseBoard {
         protected const int BaudRate = 115200;
+
+        /// <summary>
+        /// Mono's SerialPort never raises DataReceived itself, but holds this non-public method
+        /// that does; Windows raises the event itself and has no such method.
+        /// </summary>
+        private static readonly MethodInfo RaiseDataReceived = typeof(SerialPort).GetMethod(
+            "OnDataReceived", BindingFlags.Instance | BindingFlags.NonPublic, null,
+            new[] { typeof(SerialDataReceivedEventArgs) }, null);
+
+        private Timer dataReceivedPoll;
+        private int polling;
+
         public EclipseBoard() {
             // All modes share this one port, so only one of them should drive it at a time.
             this.SerialPort = new SerialPort();
@@ -13,6 +27,9 @@ namespace ZaltaRex.Devices {
             this.DebugMode = new DebugMode(this.SerialPort);
             // Reads give up after 1000 ms, which the read helpers turn into null.
             this.SerialPort.ReadTimeout = 1000;
+            if (RaiseDataReceived != null) {
+                this.dataReceivedPoll = new Timer(this.PollDataReceived, null, 100, 100);
+            }
         }
 
         public EclipseBoard(string name): this() {
@@ -28,6 +45,26 @@ namespace ZaltaRex.Devices {
         public DebugMode DebugMode { get; protected set; }
 
         public string BoardName { get; set; }
+
+        /// <summary>
+        /// Raises DataReceived while the open port has bytes waiting; a poll that is still
+        /// handing data on makes the next one skip.
+        /// </summary>
+        private void PollDataReceived(object state) {
+            if (Interlocked.Exchange(ref this.polling, 1) == 1) {
+                return;
+            }
+            try {
+                if (this.SerialPort.IsOpen && this.SerialPort.BytesToRead > 0) {
+                    RaiseDataReceived.Invoke(this.SerialPort, new object[] { null });
+                }
+            }
+            catch (Exception) {
+            }
+            finally {
+                this.polling = 0;
+            }
+        }
 
         /// <summary>
         /// Returns null on timeout or any other failure, so callers must check for null.
