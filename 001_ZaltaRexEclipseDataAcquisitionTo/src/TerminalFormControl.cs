@@ -52,8 +52,9 @@ namespace ZaltaRex.EclipseDataAcquisitionTool
         }
 
         /// <summary>
-        /// The list is cut before new lines are added, so it can go past 500. For example, 520
-        /// lines become 500, and adding 30 gives 530. The whole text is then rewritten each time.
+        /// New lines are appended to the box. Laying out the whole text takes Mono's RichTextBox
+        /// about a second at 500 lines, so only once the list passes 1000 lines is it cut back to
+        /// the last 500 and the whole text rewritten.
         /// </summary>
         private void DataLogMode_NewLineReceived(object sender, NewLineReceivedEventArgs e)
         {
@@ -62,11 +63,15 @@ namespace ZaltaRex.EclipseDataAcquisitionTool
                 // Skips updates queued before the handle was created or after it was destroyed.
                 if (!this.Created)
                     return;
-                if (this.bufferData.Count > 500)
-                    this.bufferData.RemoveRange(0, this.bufferData.Count - 500);
                 this.bufferData.AddRange((IEnumerable<string>) e.Text);
                 this.richTextBox.SuspendLayout();
-                this.richTextBox.Lines = this.bufferData.ToArray();
+                if (this.bufferData.Count > 1000)
+                {
+                    this.bufferData.RemoveRange(0, this.bufferData.Count - 500);
+                    this.richTextBox.Lines = this.bufferData.ToArray();
+                }
+                else
+                    this.richTextBox.AppendText((this.richTextBox.TextLength == 0 ? string.Empty : Environment.NewLine) + string.Join(Environment.NewLine, e.Text));
                 this.richTextBox.Select(this.richTextBox.TextLength, 0);
                 this.richTextBox.ScrollToCaret();
                 this.richTextBox.ResumeLayout();
