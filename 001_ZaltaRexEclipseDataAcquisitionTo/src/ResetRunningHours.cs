@@ -509,7 +509,7 @@ namespace ZaltaRex.EclipseDataAcquisitionTool {
 
         private void PmReadExisting() {
             try {
-                PmSerialPort.ReadExisting();
+                PmSerialPort.DiscardInBuffer();
             } catch (TimeoutException Tex){
                 MessageBox.Show(Tex.Message, "PM Serial ReadExisting timeout", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 Close();
@@ -521,7 +521,7 @@ namespace ZaltaRex.EclipseDataAcquisitionTool {
 
         private void CbReadExisting() {
             try {
-                CbSerialPort.ReadExisting();
+                CbSerialPort.DiscardInBuffer();
             }
             catch (TimeoutException Tex) {
                 MessageBox.Show(Tex.Message, "CB Serial ReadExisting timeout", MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -586,7 +586,7 @@ namespace ZaltaRex.EclipseDataAcquisitionTool {
 
         private void UpdataRunMeter() {
             // Drops anything already buffered so that the next ReadLine returns the reply to "s".
-            CbSerialPort.ReadExisting();
+            CbSerialPort.DiscardInBuffer();
             CbSerialPort.Write("s");
             Thread.Sleep(50);            
             string reading = CbReadSerialLine();

@@ -145,7 +145,7 @@ namespace ZaltaRex.Devices
         {
             this.Initialize();
 
-            this.SerialPort.ReadExisting();
+            this.SerialPort.DiscardInBuffer();
             this.SerialPort.ReadTimeout = 10000;
             try
             {
@@ -196,7 +196,7 @@ namespace ZaltaRex.Devices
         {
             var thread = new Thread(() =>
             {
-                this.SerialPort.ReadExisting();
+                this.SerialPort.DiscardInBuffer();
                 this.SendCommand(EraseCodeSpaceCommand);
                 this.SerialPort.ReadTo(">");
                 
@@ -238,7 +238,7 @@ namespace ZaltaRex.Devices
         /// </param>
         protected void StartBootloaderBackgroundWorker_DoWork(object sender, DoWorkEventArgs e)
         {
-            this.SerialPort.ReadExisting();
+            this.SerialPort.DiscardInBuffer();
             this.SerialPort.ReadTimeout = 500;
 
             while (true)
@@ -284,7 +284,7 @@ namespace ZaltaRex.Devices
         {
             this.SerialPort.NewLine = "\r";
 
-            this.SerialPort.ReadExisting();
+            this.SerialPort.DiscardInBuffer();
             this.SendCommand(DownloadCodeSpaceCommand);
 
             StreamReader sr = null;

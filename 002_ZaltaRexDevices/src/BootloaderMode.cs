@@ -177,7 +177,7 @@ namespace ZaltaRex.Devices
             {
                 var thread = new Thread(() =>
                 {
-                    this.SerialPort.ReadExisting();
+                    this.SerialPort.DiscardInBuffer();
                     this.SendCommand(EraseCodeSpaceCommand);
                     this.SerialPort.ReadTo(">");
                     this.OnFirmwareErased(new EventArgs());
@@ -219,7 +219,7 @@ namespace ZaltaRex.Devices
         /// </param>
         protected void StartBootloaderBackgroundWorker_DoWork(object sender, DoWorkEventArgs e)
         {
-            this.SerialPort.ReadExisting();
+            this.SerialPort.DiscardInBuffer();
             this.SerialPort.ReadTimeout = 500;
 
             while (true)
@@ -265,7 +265,7 @@ namespace ZaltaRex.Devices
 
             this.SerialPort.NewLine = "\r";
 
-            this.SerialPort.ReadExisting();
+            this.SerialPort.DiscardInBuffer();
             if (this.Device == DeviceType.EclipseII)
             {
                 this.SendCommand(DownloadCodeSpaceCommand);
