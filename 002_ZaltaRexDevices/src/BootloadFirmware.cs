@@ -301,7 +301,7 @@ namespace ZaltaRex.Devices
             }
 
             this.uploadBackgroundWorker.ProgressChanged += new ProgressChangedEventHandler(this.UploadBackgroundWorker_ProgressChanged);
-            for (int i = 0; i < sLine-2; i++)
+            for (int i = 0; i < sLine; i++)
             {
                 if (this.uploadBackgroundWorker.CancellationPending)
                 {
