@@ -104,16 +104,21 @@ namespace ZaltaRex.EclipseDataAcquisitionTool
             // Shared by both boards; unsubscribing keeps a later erase on the other board from
             // firing it twice.
             bootloader.FirmwareErased -= new EventHandler(Bootloader_FirmwareErased);
-            // UpgradingFileName is set before upload and holds the power board image first, then
-            // the control board image.
-            bootloader.UpgradeFileName = UpgradingFileName;
-            bootloader.FirmwareUploadProgressChanged += new EventHandler<System.ComponentModel.ProgressChangedEventArgs>(Bootloader_FirmwareUploadProgressChanged);
-            bootloader.FirmwareUploadCompleted += new EventHandler<System.ComponentModel.RunWorkerCompletedEventArgs>(Bootloader_FirmwareUploadCompleted);
-            bootloader.UploadFirmware();
+            // Raised on the erase thread. Marshalled to the UI thread, where the upload then
+            // reports its progress, because the progress bar and label are updated from it.
+            this.BeginInvoke(new MethodInvoker(() =>
+            {
+                // UpgradingFileName is set before upload and holds the power board image first, then
+                // the control board image.
+                bootloader.UpgradeFileName = UpgradingFileName;
+                bootloader.FirmwareUploadProgressChanged += new EventHandler<System.ComponentModel.ProgressChangedEventArgs>(Bootloader_FirmwareUploadProgressChanged);
+                bootloader.FirmwareUploadCompleted += new EventHandler<System.ComponentModel.RunWorkerCompletedEventArgs>(Bootloader_FirmwareUploadCompleted);
+                bootloader.UploadFirmware();
 
-            // The device name ends in a space, so it joins the message without one; the same holds
-            // for the other labels.
-            progressLabel.Text = UpgradingDeviceName + "is being upgraded, please wait. Do not turn off the power or disconnect the device cables.";
+                // The device name ends in a space, so it joins the message without one; the same holds
+                // for the other labels.
+                progressLabel.Text = UpgradingDeviceName + "is being upgraded, please wait. Do not turn off the power or disconnect the device cables.";
+            }));
         }
 
         /// <summary>
