@@ -206,6 +206,12 @@ namespace ZaltaRex.Tests
             });
         }
 
+        [Fact]
+        public void UpgradeFirmwareWithoutTheDongleHasNoUpgradesLeft()
+        {
+            Assert.Throws<ArgumentNullException>(() => Ui.Run(() => new UpgradeFirmwareDialog(new Eclipse())));
+        }
+
         internal static string[] DeviceInformationBlock(string controlBoardPart)
         {
             return new[] {
