@@ -50,7 +50,7 @@ namespace ZaltaRex.Simulator
                 {
                     unit.PowerCycle();
                 }
-                else if (words[0] == "alarm" && words.Length == 2)
+                else if (words[0] == "alarm" && words.Length == 2 && Regex.IsMatch(words[1], "^[0-9A-Fa-f]{1,4}$"))
                 {
                     unit.SetAlarm(Convert.ToInt32(words[1], 16));
                 }
