@@ -11,7 +11,7 @@ cd "$(dirname "$0")"
 ports=/tmp/edat-ports
 mkdir -p "$ports"
 rm -f "$ports"/*
-trap 'kill $(jobs -p) 2>/dev/null' EXIT
+trap 'trap "" TERM; kill 0' EXIT
 for board in cb pm; do
     socat pty,rawer,link="$ports/$board" pty,rawer,link="$ports/$board-device" &
 done
