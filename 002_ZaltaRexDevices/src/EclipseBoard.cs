@@ -28,7 +28,7 @@ namespace ZaltaRex.Devices {
             // Reads give up after 1000 ms, which the read helpers turn into null.
             this.SerialPort.ReadTimeout = 1000;
             if (RaiseDataReceived != null) {
-                this.dataReceivedPoll = new Timer(this.PollDataReceived, null, 100, 100);
+                this.dataReceivedPoll = new Timer(this.PollDataReceived, null, 250, 250);
             }
         }
 
