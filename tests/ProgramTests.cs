@@ -105,6 +105,14 @@ namespace ZaltaRex.Tests
                     // What the Select File button's save dialog sets.
                     typeof(DataLogDialog).GetField("strDataFileNameDirct", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, file);
                     Ui.Find<Button>(dialog, "btEnableLog").Enabled = true;
+                    Ui.Find<Button>(dialog, "btAddMore").PerformClick();
+                    foreach (var variable in new[] { "PMTemp", "ExVolt" })
+                    {
+                        Ui.Find<ComboBox>(dialog, "cbAddMore").SelectedItem = variable;
+                        Ui.Find<Button>(dialog, "btAddMoreConfirm").PerformClick();
+                    }
+
+                    Ui.Find<Button>(dialog, "btAddMoreClose").PerformClick();
                     Ui.Find<Button>(dialog, "btSelectInterval").PerformClick();
                     Ui.Find<NumericUpDown>(dialog, "nbInterval").Value = 1;
                     Ui.Find<Button>(dialog, "btIntervalOK").PerformClick();
@@ -116,10 +124,10 @@ namespace ZaltaRex.Tests
 
             var lines = File.ReadAllLines(file);
             File.Delete(file);
-            Assert.StartsWith("S#        Date         Time           Mode  T. Flow M. Flow TPress  MPress   APress   O2       ATF   Power BatI1   BatI2   Alarm PWM   TSpeed   MSpeed", lines[0]);
+            Assert.Equal("S#        Date         Time           Mode  T. Flow M. Flow TPress  MPress   APress   O2       ATF   Power BatI1   BatI2   Alarm PWM   TSpeed   MSpeed PMTemp    ExVolt    ", lines[0]);
             var sample = lines[1].Split(new[] { "     " }, StringSplitOptions.None);
             Assert.Equal("00001", sample[0]);
-            Assert.Equal(new[] { "P", "2.0", "1.5", "21.0", "20.3", "14.7", "93.0", "55", "288", "2.0", "0.0", "8", "160", "2900", "2500" }, sample.Skip(3).Take(15));
+            Assert.Equal(new[] { "P", "2.0", "1.5", "21.0", "20.3", "14.7", "93.0", "55", "288", "2.0", "0.0", "8", "160", "2900", "2500", "35.00    24.00" }, sample.Skip(3).Take(16));
             Assert.StartsWith("00002     ", lines[2]);
         }
 

@@ -369,8 +369,9 @@ namespace ZaltaRex.EclipseDataAcquisitionTool
 
         private void cbAddMore_SelectedIndexChanged(object sender, EventArgs e)
         {
-            // Records the picked text for btAddMoreConfirm_Click to compare against.
-            CurrentAddMoreItemText = cbAddMore.SelectedItem.ToString();
+            // Records the picked text for btAddMoreConfirm_Click to compare against. Mono raises
+            // this with nothing selected when the picked item is removed.
+            CurrentAddMoreItemText = cbAddMore.SelectedItem?.ToString();
         }
 
         private void btAddMoreClose_Click(object sender, EventArgs e)
