@@ -59,33 +59,38 @@ namespace ZaltaRex.Tests
         public void FullReportHoldsTheDeviceDataOnlyInDeviceMode()
         {
             ControlBoardRealTimeData.CBVersion = null;
-            Ui.Run(() =>
+            using (var device = new SimulatedDevice("--board", "E2"))
             {
-                var eclipse = new Eclipse();
-                foreach (var line in DeviceInformationBlock("3942"))
+                Ui.Run(() =>
                 {
-                    eclipse.ControlBoard.DataLogMode.DeviceInformation.InterpretData(line);
-                }
+                    using (var main = new MainForm(new[] { device.ControlBoardPort, device.PowerManagerPort }))
+                    {
+                        // The main window connects to the boards and asks for the device information.
+                        main.Show();
+                        var eclipse = main.Eclipse;
+                        Assert.True(Ui.WaitFor(() => eclipse.ControlBoard.DataLogMode.DeviceInformation.PowerManagerSoftwareRevisionCRC != null &&
+                            eclipse.ControlBoard.DataLogMode.RealTimeData.Purity > 0 && eclipse.PowerManager.DataLogMode.RealTimeData.MeasuredCompressorSpeed > 0));
+                        var tables = main.EventTables;
+                        tables[1].SetEventTable(new[] { new EventTableEventLog { Number = "1", Event = "Power On", Status = "AC Power\r\nHalf Pack Installed" } });
 
-                eclipse.ControlBoard.DataLogMode.RealTimeData.InterpretData(string.Format(ControlBoardLine, "0000", "03"));
-                eclipse.PowerManager.DataLogMode.RealTimeData.InterpretData(PowerManagerLine);
-                var tables = new EventTableControl[] { new ControlBoardEventTableControl { BoardName = "Control Board" }, new EventTableControl { BoardName = "Power Manager" } };
-                tables[1].SetEventTable(new[] { new EventTableEventLog { Number = "1", Event = "Power On", Status = "AC Power\r\nHalf Pack Installed" } });
+                        var deviceReport = PrintFullReport(tables, eclipse, main.Mode);
+                        Assert.Contains("Control Board Software Part Number: 3942   Revision: 107   CRC:  A1", deviceReport);
+                        Assert.Contains("Power Manager Software Part Number: 3987   Revision: 105   CRC:  B2", deviceReport);
+                        Assert.Contains("   Alarm Threshold                 186      Measured Flow             2 LPM", deviceReport);
+                        Assert.Contains("   Actual Compressor Speed    2400 RPM      Target Flow               2 LPM", deviceReport);
+                        Assert.Contains("                  Power Manager Event Table", deviceReport);
+                        Assert.Contains(" 1  | Power On                  | AC Power", deviceReport);
+                        Assert.Contains("    |                           | Half Pack Installed", deviceReport);
 
-                var deviceReport = PrintFullReport(tables, eclipse, ApplicationMode.DeviceMode);
-                Assert.Contains("Control Board Software Part Number: 3942   Revision: 107   CRC:  A1", deviceReport);
-                Assert.Contains("Power Manager Software Part Number: 3987   Revision: 105   CRC:  B2", deviceReport);
-                Assert.Contains("   Alarm Threshold                 186      Measured Flow           1.5 LPM", deviceReport);
-                Assert.Contains("   Actual Compressor Speed    2500 RPM      Target Flow               2 LPM", deviceReport);
-                Assert.Contains("                  Power Manager Event Table", deviceReport);
-                Assert.Contains(" 1  | Power On                  | AC Power", deviceReport);
-                Assert.Contains("    |                           | Half Pack Installed", deviceReport);
-
-                var fileReport = PrintFullReport(tables, eclipse, ApplicationMode.FileMode);
-                Assert.DoesNotContain("Software Part Number", fileReport);
-                Assert.DoesNotContain("Compressor & Flow", fileReport);
-                Assert.Contains(" 1  | Power On                  | AC Power", fileReport);
-            });
+                        var fileReport = PrintFullReport(tables, eclipse, ApplicationMode.FileMode);
+                        Assert.DoesNotContain("Software Part Number", fileReport);
+                        Assert.DoesNotContain("Compressor & Flow", fileReport);
+                        Assert.Contains(" 1  | Power On                  | AC Power", fileReport);
+                        eclipse.StopDataLogging();
+                        eclipse.CloseSerialPorts();
+                    }
+                });
+            }
         }
 
         [Fact]

@@ -87,6 +87,7 @@ namespace ZaltaRex.EclipseDataAcquisitionTool
                 {
                     this.Eclipse.OpenSerialPorts(this.args[0], this.args[1]);
                     this.Eclipse.StartDataLogging();
+                    this.Eclipse.ControlBoard.DataLogMode.RetrieveDeviceInformation();
                     return;
                 }
                 catch (Exception ex)
@@ -145,6 +146,7 @@ namespace ZaltaRex.EclipseDataAcquisitionTool
                 if (dialog.ShowDialog(this) == DialogResult.OK)
                 {
                     this.Mode = ApplicationMode.DeviceMode;
+                    this.Eclipse.ControlBoard.DataLogMode.RetrieveDeviceInformation();
                 }
             }
         }
