@@ -148,6 +148,8 @@ namespace ZaltaRex.Tests
         {
             var motor = new ControlBoardDataLogMode(new SerialPort()).MotorInformation;
             motor.InterpretData("Motor: 3SQ");
+            // A stored control board record, which DataLogData hands on too, is no motor line.
+            motor.InterpretData("3 01000803");
             Assert.Equal(CompressorMotor.Type2, motor.Compressor);
             Assert.False(MotorInformation.IsEquinoxMotor);
 

@@ -23,8 +23,8 @@ namespace ZaltaRex.Devices
 
         protected override void ParseRegexData(Match match)
         {
-            MotorInformation.IsEquinoxMotor = match.Groups[1].Success;
             this.Compressor = (CompressorMotor)Enum.Parse(typeof(CompressorMotor), "Motor" + match.Groups[2].Value);
+            MotorInformation.IsEquinoxMotor = match.Groups[1].Success;
         }
     }
 }
