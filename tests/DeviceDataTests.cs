@@ -1,7 +1,11 @@
 namespace ZaltaRex.Tests
 {
     using System;
+    using System.Collections.Generic;
+    using System.IO;
     using System.IO.Ports;
+    using System.Linq;
+    using System.Text;
     using Xunit;
     using ZaltaRex.Devices;
 
@@ -39,6 +43,13 @@ namespace ZaltaRex.Tests
             Assert.True(data.InContinuousMode);
             Assert.Equal(2.0, data.StatusFlowSetting);
             Assert.Equal(DeviceType.Innova, data.DeviceType);
+
+            // A board version read after the start rebuilds the pattern for the next line, which
+            // still takes a space after Tc.
+            ControlBoardRealTimeData.CBVersion = "E2";
+            data.InterpretData(ControlBoardLine);
+            data.InterpretData(ControlBoardLine.Replace("DCS: 2900 Tc:45", "DCS: 2600 Tc: 45"));
+            Assert.Equal(2600, data.TargetCompressorSpeed);
         }
 
         [Fact]
@@ -104,10 +115,42 @@ namespace ZaltaRex.Tests
             eventLog.InterpretData("78 280000");
             Assert.Equal("Ambient Pressure Sensor Failure", eventLog.Event);
             Assert.Equal("N/A", eventLog.Status);
+            eventLog.InterpretData("78 1E0000");
+            Assert.Equal("Product Pressure Sensor Failure", eventLog.Event);
 
             eventLog.InterpretData("79 FF0100");
             Assert.Equal("N/A", eventLog.Event);
             Assert.Equal("Standby", eventLog.Status);
+        }
+
+        [Fact]
+        public void LinesSplitAcrossReadsAreHandedOnOnce()
+        {
+            using (var device = new SimulatedDevice())
+            using (var port = new SerialPort(device.PowerManagerPort))
+            using (var board = new FileStream(device.PowerManagerPort + "-device", FileMode.Open, FileAccess.Write))
+            {
+                port.Open();
+                var mode = new PowerManagerReads(port);
+                var lines = new List<string[]>();
+                var events = new List<string>();
+                mode.NewLineReceived += (sender, e) => lines.Add(e.Text);
+                mode.EventLogReceived += (sender, e) => events.Add(e.EventLog.Timestamp);
+
+                // The board's output as three reads find it: a record, then one split in two.
+                foreach (var read in new[] { "77 011200\r\n", "78 01", "1200\r\n" })
+                {
+                    var bytes = Encoding.ASCII.GetBytes(read);
+                    board.Write(bytes, 0, bytes.Length);
+                    board.Flush();
+                    Assert.True(SimulatedDevice.Until(() => port.BytesToRead == bytes.Length));
+                    mode.Read();
+                }
+
+                Assert.Equal(new[] { "77 011200", "78 011200" }, lines.SelectMany(text => text));
+                Assert.Equal(2, lines.Count);
+                Assert.Equal(new[] { "77", "78" }, events);
+            }
         }
 
         [Fact]
@@ -182,10 +225,28 @@ namespace ZaltaRex.Tests
             Assert.True(older.CompareTo(board) < 0);
             Assert.True(board.CompareTo(older) > 0);
             Assert.Equal(0, board.CompareTo(new FirmwareInformation("5961v106,crc=00")));
+            Assert.True(new FirmwareInformation("5961v99,crc=00").CompareTo(board) < 0);
+            var dotted = new FirmwareInformation { PartNumber = 5961, Version = "1.10" };
+            Assert.True(dotted.CompareTo(new FirmwareInformation { PartNumber = 5961, Version = "1.9" }) > 0);
 
             Assert.Throws<ArgumentException>(() => board.CompareTo(new FirmwareInformation("5960v106,crc=3A")));
             var otherModel = new FirmwareInformation("5961v106,crc=3A") { Device = DeviceType.EclipseI, Board = BoardType.PowerManager };
             Assert.Throws<ArgumentException>(() => board.CompareTo(otherModel));
+        }
+
+        /// <summary>
+        /// The power manager's data logging, handed each read as the port's DataReceived hands it.
+        /// </summary>
+        private sealed class PowerManagerReads : PowerManagerDataLogMode
+        {
+            public PowerManagerReads(SerialPort port) : base(port)
+            {
+            }
+
+            public void Read()
+            {
+                this.SerialPort_DataReceived(this, null);
+            }
         }
     }
 }

@@ -1,6 +1,7 @@
 namespace ZaltaRex.Devices
 {
     using System;
+    using System.Collections.Generic;
     using System.ComponentModel;
     using System.IO;
     using System.IO.Ports;
@@ -282,6 +283,8 @@ namespace ZaltaRex.Devices
         protected virtual void UploadBackgroundWorker_DoWork(object sender, DoWorkEventArgs e)
 
         {
+            this.uploadBackgroundWorker.DoWork -= new DoWorkEventHandler(this.UploadBackgroundWorker_DoWork);
+
             this.SerialPort.NewLine = "\r";
 
             this.SerialPort.DiscardInBuffer();
@@ -292,15 +295,15 @@ namespace ZaltaRex.Devices
 
             String s;
             int sLine = 0;
-            string[] lines = new string[5000];
+            var lines = new List<string>();
 
             while ((s = sr.ReadLine()) != null)
             {
-                lines[sLine] = s;
+                lines.Add(s);
                 sLine++;
             }
+            sr.Close();
 
-            this.uploadBackgroundWorker.ProgressChanged += new ProgressChangedEventHandler(this.UploadBackgroundWorker_ProgressChanged);
             for (int i = 0; i < sLine; i++)
             {
                 if (this.uploadBackgroundWorker.CancellationPending)
@@ -315,17 +318,19 @@ namespace ZaltaRex.Devices
                     try
                     {
                         this.SerialPort.WriteLine(lines[i]);
-                        this.SerialPort.ReadTo(String.Empty);
                     }
                     catch (TimeoutException)
                     {
                         // Still transmitting data to the Eclipse system when a/another timeout occurred.
                     }
-                    catch
-                    {
-                    }
                 }
                 }
+
+            // An Eclipse II acknowledges the end-of-file record with its prompt.
+            if (this.Device == DeviceType.EclipseII)
+            {
+                this.SerialPort.ReadTo(BootloaderEclipseIIResponse);
+            }
         }
 
         protected virtual void UploadBackgroundWorker_ProgressChanged(object sender, ProgressChangedEventArgs e)

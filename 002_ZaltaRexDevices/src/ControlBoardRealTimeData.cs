@@ -127,7 +127,7 @@ namespace ZaltaRex.Devices
                 }
                 else
                 {
-                    this.RegexPattern = new string[] { @"(\d+\s+)ST:(\w{4})(\w{2})\s+(Vx:\s*\d+\s*Ix:\s*\d+\s*)?DCS:\s*(\d+)\s+Tc:(\d+)\s+Ta:\s*(\d+)\s+Tp:\s*(\d+)\s+Pa:\s*(\d+)\s+Pp:\s*(\d+)\s+Pt:\s*(\d+)\s+ATF:\s*(\d+)\s+Ft:\s*(\d+)\s+F:\s*(\d+)\s+ODS:\s*-?(\d+)\s+%O2:(\d+)" };
+                    this.RegexPattern = new string[] { @"(\d+\s+)ST:(\w{4})(\w{2})\s+(Vx:\s*\d+\s*Ix:\s*\d+\s*)?DCS:\s*(\d+)\s+Tc:\s*(\d+)\s+Ta:\s*(\d+)\s+Tp:\s*(\d+)\s+Pa:\s*(\d+)\s+Pp:\s*(\d+)\s+Pt:\s*(\d+)\s+ATF:\s*(\d+)\s+Ft:\s*(\d+)\s+F:\s*(\d+)\s+ODS:\s*-?(\d+)\s+%O2:(\d+)" };
                 }
             }
 

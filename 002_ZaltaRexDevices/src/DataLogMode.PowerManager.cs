@@ -64,8 +64,7 @@ namespace ZaltaRex.Devices
 
         protected override void SerialPort_DataReceived(object sender, System.IO.Ports.SerialDataReceivedEventArgs e)
         {
-            // The base call fills ReadBufferLines first; when no full line came in, the previous
-            // lines are processed again.
+            // The base call fills ReadBufferLines first; it is empty when no full line came in.
             base.SerialPort_DataReceived(sender, e);
 
              foreach (string line in ReadBufferLines)

@@ -87,6 +87,7 @@ using System.IO.Ports;
         protected virtual void SerialPort_DataReceived(object sender, SerialDataReceivedEventArgs e)
         {
             this.readBufferRemainder += this.SerialPort.ReadExisting();
+            this.ReadBufferLines = new string[] {};
             int splitter;
             
             // Only complete CRLF-terminated lines are handed on; the tail after the last CRLF
@@ -95,9 +96,8 @@ using System.IO.Ports;
             {
                 splitter = this.readBufferRemainder.LastIndexOf("\r\n");
                 this.ReadBufferLines = this.readBufferRemainder.Substring(0, splitter).Split(readBufferSplitString, StringSplitOptions.RemoveEmptyEntries);
-                // The kept remainder starts with that CRLF, which the split later drops as an
-                // empty entry.
-                this.readBufferRemainder = this.readBufferRemainder.Substring(splitter);
+                // The kept remainder is what follows that CRLF.
+                this.readBufferRemainder = this.readBufferRemainder.Substring(splitter + 2);
                 this.OnNewLineReceived(new NewLineReceivedEventArgs(this.ReadBufferLines));
                 
                 foreach (string line in this.ReadBufferLines)

@@ -1,5 +1,6 @@
 namespace ZaltaRex.Devices
 {
+    using System;
     using System.IO.Ports;
     using System.Text;
     using System.Text.RegularExpressions;
@@ -35,7 +36,7 @@ namespace ZaltaRex.Devices
 
         public virtual void StopDebug()
         {
-            this.UploadControlBoardFirmwareThread.Abort();
+            this.UploadControlBoardFirmwareThread?.Abort();
         }
 
         public void TogglePowerEnable()
@@ -65,11 +66,18 @@ namespace ZaltaRex.Devices
         {
             int BufferIndex = 0;
             byte[] buffer = new byte[200];
-            // Reads at most 200 bytes; if the prompt never arrives it returns anyway, and ReadByte
-            // throws on a 1 s timeout.
+            // Reads at most 200 bytes; if the prompt never arrives it returns anyway. A silent board,
+            // such as one being power cycled, only makes ReadByte time out, and the wait goes on.
             while ((!Regex.Match(Encoding.ASCII.GetString(buffer), prompt, RegexOptions.Multiline).Success) && BufferIndex < 200)
             {
-                buffer[BufferIndex++] = (byte)this.SerialPort.ReadByte();
+                try
+                {
+                    buffer[BufferIndex] = (byte)this.SerialPort.ReadByte();
+                    BufferIndex++;
+                }
+                catch (TimeoutException)
+                {
+                }
             }
         }
     }

@@ -90,7 +90,7 @@ namespace ZaltaRex.Devices
             { PowerManagerEventCode.CompressoreMotorStalled, "Compressor Motor Stalled" },
             { PowerManagerEventCode.BatteryCommunicationFailure, "Battery Communication Failure" },
             { PowerManagerEventCode.IpcFailure, "IPC Failure" },
-            { PowerManagerEventCode.ProductPressureSensorFailure, "Ambient Pressure Sensor Failure" },
+            { PowerManagerEventCode.ProductPressureSensorFailure, "Product Pressure Sensor Failure" },
             { PowerManagerEventCode.BreathDetectSensorFailure, "Breath Detect Sensor Failure" },
             { PowerManagerEventCode.UltrasonicFailure, "Ultrasonic Failure" },
             { PowerManagerEventCode.ProductTemperatureSensorFailure, "Ambient Temperature Sensor Failure" },

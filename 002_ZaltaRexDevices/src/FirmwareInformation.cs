@@ -47,11 +47,19 @@ namespace ZaltaRex.Devices
                 throw new ArgumentException();
             }
 
-            // Dots are stripped and the rest compared as strings, so "1.10" versus "1.9" compares
-            // "110" with "19" character by character.
-            return
-                this.Version.Replace(".", string.Empty).CompareTo(
-                    information.Version.Replace(".", string.Empty));
+            // Each dot-separated part is compared as a number, the longer digit string being the
+            // larger, so "1.10" is newer than "1.9" and "106" newer than "99".
+            string[] parts = this.Version.Split('.'), otherParts = information.Version.Split('.');
+            for (int i = 0; i < parts.Length && i < otherParts.Length; i++)
+            {
+                int order = parts[i].Length != otherParts[i].Length ? parts[i].Length.CompareTo(otherParts[i].Length) : string.CompareOrdinal(parts[i], otherParts[i]);
+                if (order != 0)
+                {
+                    return order;
+                }
+            }
+
+            return parts.Length.CompareTo(otherParts.Length);
         }
     }
 }

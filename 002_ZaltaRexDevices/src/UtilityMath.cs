@@ -1,6 +1,7 @@
 namespace ZaltaRex.Devices {
     using System;
     using System.ComponentModel;
+    using System.Globalization;
     using System.Reflection;
 
     public static class UtilityMath {
@@ -9,7 +10,7 @@ namespace ZaltaRex.Devices {
         }
 
         public static double ToCentigrade(string temperature) {
-            return ToCentigrade(Convert.ToDouble(temperature));
+            return ToCentigrade(Convert.ToDouble(temperature, CultureInfo.InvariantCulture));
         }
 
         /// <summary>
