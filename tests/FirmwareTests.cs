@@ -3,6 +3,7 @@ namespace ZaltaRex.Tests
     using System;
     using System.IO;
     using System.Linq;
+    using System.Threading;
     using System.Threading.Tasks;
     using System.Windows.Forms;
     using Xunit;
@@ -16,8 +17,7 @@ namespace ZaltaRex.Tests
     /// </summary>
     public class FirmwareTests : IDisposable
     {
-        // No digits, which Flash Firmware would take for part numbers.
-        private readonly string folder = Path.Combine(Path.GetTempPath(), "edat-firmware-" + new string(Guid.NewGuid().ToString("N").Where(char.IsLetter).ToArray()));
+        private readonly string folder = Path.Combine(Path.GetTempPath(), "edat-firmware-" + Guid.NewGuid().ToString("N"));
         private readonly SimulatedDevice device = new SimulatedDevice("--board", "E2");
         private readonly Eclipse eclipse = new Eclipse();
 
@@ -40,12 +40,18 @@ namespace ZaltaRex.Tests
         {
             this.WriteHexFile("Eclipse_PowerManager_3987v106.hex", 150);
             this.WriteHexFile("Eclipse_ControlBoard_3942v108.hex", 211);
-            UpgradeDongle.Insert(this.folder, 3);
+            UpgradeDongle.Insert(this.folder, 1);
 
-            var opened = this.RunUpgradeDialog((dialog, watcher) => Ui.WaitFor(() => dialog.Controls.GetChildIndex(Ui.Find<Panel>(dialog, "informationPanel")) == 0, 30000));
+            // The next unit, with the last upgrade used: told so, and the dialog closes.
+            var opened = this.RunUpgradeDialog((dialog, watcher) =>
+            {
+                Assert.True(Ui.WaitFor(() => dialog.Controls.GetChildIndex(Ui.Find<Panel>(dialog, "informationPanel")) == 0, 30000));
+                Ui.Find<Button>(dialog, "yesButton").PerformClick();
+                return Ui.WaitFor(() => !dialog.Visible);
+            });
 
-            Assert.Empty(opened);
-            Assert.Equal(2, new UpgradeDongle().GetUpgradeCounter());
+            Assert.Equal(new[] { "MessageBoxForm: Upgrade Firmware" }, opened);
+            Assert.Equal(0, new UpgradeDongle().GetUpgradeCounter());
             Assert.True(this.device.WaitForOutput("PM: 151 records, checksums ok"));
             Assert.True(this.device.WaitForOutput("CB: 212 records, checksums ok"));
             Assert.Equal("COM10", Eclipse.SystemStatus);
@@ -71,13 +77,11 @@ namespace ZaltaRex.Tests
         [Fact]
         public void FlashFirmwarePicksTheModelsFilesAndFlashesBothBoards()
         {
-            Directory.CreateDirectory(Path.Combine(this.folder, "FW"));
-            this.WriteHexFile(Path.Combine("FW", "3942_cb.hex"), 200);
-            this.WriteHexFile(Path.Combine("FW", "3987_pm.hex"), 150);
-            this.WriteHexFile(Path.Combine("FW", "5960_cb.hex"), 20);
-            this.WriteHexFile(Path.Combine("FW", "5961_pm.hex"), 20);
+            // Part numbers in the folder's name match no file.
+            var unit = Path.Combine(this.folder, "unit 3942 3987");
+            Directory.CreateDirectory(unit);
             var directory = Environment.CurrentDirectory;
-            Environment.CurrentDirectory = this.folder;
+            Environment.CurrentDirectory = unit;
             FirmwareUpgrade.SystemLoggedIn = FirmwareUpgrade.AdvancedSystemLoggedIn = true;
             try
             {
@@ -89,18 +93,42 @@ namespace ZaltaRex.Tests
                         var deviceName = Ui.Find<ComboBox>(upgrade, "cmDeviceName");
                         var progress = Ui.Find<Label>(upgrade, "progressLabel");
                         var fileNames = Ui.Find<Label>(upgrade, "label1");
+                        var start = Ui.Find<Button>(upgrade, "btStart");
+
+                        // No FW folder yet: the user is told, and may press Start again.
+                        deviceName.Text = "Eclipse 2";
+                        start.PerformClick();
+                        Assert.Contains("FW", progress.Text);
+                        Assert.True(start.Enabled);
+
+                        // A control board image past 5000 lines.
+                        Directory.CreateDirectory(Path.Combine(unit, "FW"));
+                        this.WriteHexFile(Path.Combine(unit, "FW", "3942_cb.hex"), 5000);
+                        this.WriteHexFile(Path.Combine(unit, "FW", "3987_pm.hex"), 150);
+                        this.WriteHexFile(Path.Combine(unit, "FW", "5960_cb.hex"), 20);
+                        this.WriteHexFile(Path.Combine(unit, "FW", "5961_pm.hex"), 20);
 
                         deviceName.Text = "eQuinox";
-                        Ui.Find<Button>(upgrade, "btStart").PerformClick();
+                        start.PerformClick();
                         Assert.Equal("eQuinox file(s) not found", progress.Text);
 
                         deviceName.Text = "Eclipse 2";
-                        Ui.Find<Button>(upgrade, "btStart").PerformClick();
+                        start.PerformClick();
                         Assert.Matches(@"FW.3987_pm\.hex  .*FW.3942_cb\.hex$", fileNames.Text);
                         Assert.StartsWith("Turn off the device", progress.Text);
 
+                        // The person takes a moment to reach the unit, and the bootloader's listener
+                        // starts meanwhile.
+                        Thread.Sleep(2000);
                         this.device.Type("cycle");
-                        Assert.True(Ui.WaitFor(() => progress.Text.StartsWith("Both Power Board and Control Board"), 30000));
+                        Assert.True(Ui.WaitFor(() => progress.Text.StartsWith("Both Power Board and Control Board"), 60000));
+
+                        // A second unit in the same window.
+                        Assert.True(Ui.WaitFor(() => start.Enabled));
+                        start.PerformClick();
+                        Assert.StartsWith("Turn off the device", progress.Text);
+                        this.device.Type("cycle");
+                        Assert.True(Ui.WaitFor(() => progress.Text.StartsWith("Both Power Board and Control Board"), 60000));
                     }
                 });
             }
@@ -110,8 +138,10 @@ namespace ZaltaRex.Tests
                 FirmwareUpgrade.SystemLoggedIn = FirmwareUpgrade.AdvancedSystemLoggedIn = false;
             }
 
-            Assert.True(this.device.WaitForOutput("PM: 151 records, checksums ok"));
-            Assert.True(this.device.WaitForOutput("CB: 201 records, checksums ok"));
+            Assert.True(SimulatedDevice.Until(() => this.device.Output.Count(line => line.Contains("PM: 151 records, checksums ok")) == 2));
+            Assert.True(SimulatedDevice.Until(() => this.device.Output.Count(line => line.Contains("CB: 5001 records, checksums ok")) == 2));
+            // Each image went to its board once per unit.
+            Assert.False(SimulatedDevice.Until(() => this.device.Output.Count(line => line.Contains("records")) > 4, 2000));
         }
 
         [Fact]
@@ -163,6 +193,7 @@ namespace ZaltaRex.Tests
                 using (var watcher = new DialogWatcher(null, dialog))
                 {
                     dialog.Show();
+                    Thread.Sleep(2000);
                     this.device.Type("cycle");
                     Assert.True(done(dialog, watcher));
                     opened = watcher.Opened.ToArray();

@@ -63,8 +63,8 @@ namespace ZaltaRex.EclipseDataAcquisitionTool
             progressLabel.Text = FirmwareUpgrade.UPGRADE_PROMPT;
             try
             {
-                ((EclipseBoard)eclipse.ControlBoard).BootloaderMode.Start();
                 bootloader = ((EclipseBoard)eclipse.PowerManager).BootloadFirmware;
+                ((EclipseBoard)eclipse.ControlBoard).BootloaderMode.Start();
                 // Subscribed before Start so the started event cannot be raised before a handler
                 // is attached.
                 bootloader.BootloaderStarted += new EventHandler(Bootloader_BootloaderStarted);
@@ -73,9 +73,10 @@ namespace ZaltaRex.EclipseDataAcquisitionTool
             catch
             {
                 // On failure the handler is detached and the bootloader stopped, so a later Start
-                // does not attach a second copy.
+                // does not attach a second copy; the Start handler then reports the failure.
                 bootloader.BootloaderStarted -= new EventHandler(Bootloader_BootloaderStarted);
                 bootloader.Stop();
+                throw;
             }
         }
 
@@ -159,6 +160,14 @@ namespace ZaltaRex.EclipseDataAcquisitionTool
                 this.Close();
                 return;
             }
+            // A failed upload stops the run here, so no further board is erased; Start may be
+            // pressed again.
+            if (e.Error != null)
+            {
+                progressLabel.Text = UpgradingDeviceName + "upgrade failed: " + e.Error.Message;
+                btStart.Enabled = true;
+                return;
+            }
             // Only the power board step moves on; after the control board completes nothing
             // further is started.
             if (UpgradBoth && UpgradingDeviceName == "Power Board ")
@@ -240,7 +249,13 @@ namespace ZaltaRex.EclipseDataAcquisitionTool
                     UpdataBothFirmware();
                 }
             }
-            catch { }
+            catch (Exception ex)
+            {
+                // A missing FW folder or a bootloader that cannot start is shown, and Start may be
+                // pressed again.
+                progressLabel.Text = ex.Message;
+                btStart.Enabled = true;
+            }
         }
 
         /// <summary>
@@ -261,7 +276,7 @@ namespace ZaltaRex.EclipseDataAcquisitionTool
             CbFileName = "";
 
             // Only .hex files directly in the folder are considered; a missing folder makes
-            // GetFiles throw, which the Start handler absorbs.
+            // GetFiles throw, which the Start handler reports.
             string[] FileNames = Directory.GetFiles(FileDir, "*.hex", SearchOption.TopDirectoryOnly);
 
             if (cmDeviceName.Text == "Eclipse 2")
@@ -269,13 +284,12 @@ namespace ZaltaRex.EclipseDataAcquisitionTool
                 // When several files match, the last one returned by GetFiles wins.
                 foreach (string FileName in FileNames)
                 {
-                    // Contains checks the full path, so a matching substring in the folder name
-                    // would match every file.
-                    if (FileName.Contains("3942"))
+                    // Only the file's name is checked, so the folder's name matches nothing.
+                    if (Path.GetFileName(FileName).Contains("3942"))
                     {
                         CbFileName = FileName;
                     }
-                    if (FileName.Contains("3987"))
+                    if (Path.GetFileName(FileName).Contains("3987"))
                     {
                         PmFileName = FileName;
                     }
@@ -285,11 +299,11 @@ namespace ZaltaRex.EclipseDataAcquisitionTool
             {
                 foreach (string FileName in FileNames)
                 {
-                    if (FileName.Contains("5960_"))
+                    if (Path.GetFileName(FileName).Contains("5960_"))
                     {
                         CbFileName = FileName;
                     }
-                    if (FileName.Contains("5961_"))
+                    if (Path.GetFileName(FileName).Contains("5961_"))
                     {
                         PmFileName = FileName;
                     }
@@ -300,11 +314,11 @@ namespace ZaltaRex.EclipseDataAcquisitionTool
             {
                 foreach (string FileName in FileNames)
                 {
-                    if (FileName.Contains("5960-1"))
+                    if (Path.GetFileName(FileName).Contains("5960-1"))
                     {
                         CbFileName = FileName;
                     }
-                    if (FileName.Contains("5961-1"))
+                    if (Path.GetFileName(FileName).Contains("5961-1"))
                     {
                         PmFileName = FileName;
                     }
@@ -314,11 +328,11 @@ namespace ZaltaRex.EclipseDataAcquisitionTool
             {
                 foreach (string FileName in FileNames)
                 {
-                    if (FileName.Contains("7960"))
+                    if (Path.GetFileName(FileName).Contains("7960"))
                     {
                         CbFileName = FileName;
                     }
-                    if (FileName.Contains("7961"))
+                    if (Path.GetFileName(FileName).Contains("7961"))
                     {
                         PmFileName = FileName;
                     }
@@ -329,11 +343,11 @@ namespace ZaltaRex.EclipseDataAcquisitionTool
             {
                 foreach (string FileName in FileNames)
                 {
-                    if (FileName.Contains("4813C1"))
+                    if (Path.GetFileName(FileName).Contains("4813C1"))
                     {
                         CbFileName = FileName;
                     }
-                    if (FileName.Contains("4814C1"))
+                    if (Path.GetFileName(FileName).Contains("4814C1"))
                     {
                         PmFileName = FileName;
                     }
@@ -344,11 +358,11 @@ namespace ZaltaRex.EclipseDataAcquisitionTool
             {
                 foreach (string FileName in FileNames)
                 {
-                    if (FileName.Contains("4813C3"))
+                    if (Path.GetFileName(FileName).Contains("4813C3"))
                     {
                         CbFileName = FileName;
                     }
-                    if (FileName.Contains("4814C3"))
+                    if (Path.GetFileName(FileName).Contains("4814C3"))
                     {
                         PmFileName = FileName;
                     }

@@ -71,9 +71,10 @@ namespace ZaltaRex.EclipseDataAcquisitionTool {
             }
 
             // Reset for every unit so the progress text starts at "Step 1 of 2" with the power
-            // manager.
+            // manager, and the unit gets its own 90 seconds.
             this.uploadCount = 1;
             this.uploadStage = BoardType.PowerManager;
+            PmUpdating = 0;
 
             this.progressBar.Style = ProgressBarStyle.Marquee;
             this.progressLabel.Text = "Turn off the device, and remove the power cartridge and power cord from the unit.  Wait at least three (3) seconds and reconnect the power cord to the device.";
@@ -171,7 +172,7 @@ namespace ZaltaRex.EclipseDataAcquisitionTool {
                         this.eclipse.ControlBoard.BootloaderMode.Stop();
                         this.eclipse.PowerManager.BootloaderMode.Stop();
                         // Waits for another power cycle on the same dialog instead of closing it.
-                        this.StartUpgradeProcess();
+                        this.RestartUpgradeProcess();
 
                     }
                     // Both upgradable, erase first.
@@ -188,7 +189,7 @@ namespace ZaltaRex.EclipseDataAcquisitionTool {
                     else {
                         this.eclipse.ControlBoard.BootloaderMode.Stop();
                         this.eclipse.PowerManager.BootloaderMode.Stop();
-                        this.StartUpgradeProcess();
+                        this.RestartUpgradeProcess();
                     }
                 }
             ));
@@ -328,7 +329,21 @@ namespace ZaltaRex.EclipseDataAcquisitionTool {
             tmPmFirmwareupdate.Enabled = false;
             lbUpdating.Text = "";
             btAbortRequest.Visible = false;
-            this.StartUpgradeProcess();
+            this.RestartUpgradeProcess();
+        }
+
+        /// <summary>
+        /// Waits for the next power cycle; a drive with no upgrades left is reported and the dialog
+        /// closed.
+        /// </summary>
+        private void RestartUpgradeProcess() {
+            try {
+                this.StartUpgradeProcess();
+            }
+            catch (ArgumentNullException) {
+                MessageBox.Show("There are no upgrades left on the upgrade drive.", "Upgrade Firmware", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                this.Close();
+            }
         }
 
 
