@@ -5,6 +5,7 @@ namespace ZaltaRex.Tests
     using System.Linq;
     using Xunit;
     using ZaltaRex.Devices;
+    using ZaltaRex.EclipseDataAcquisitionTool;
 
     /// <summary>
     /// The real Eclipse classes on the simulator's serial ports, with data logging started as the
@@ -102,6 +103,34 @@ namespace ZaltaRex.Tests
             controlBoard.SetMotorConfiguration(CompressorMotor.Type2);
             Assert.True(SimulatedDevice.Until(() => controlBoard.MotorInformation.Compressor == CompressorMotor.Motor3SQ));
             Assert.False(MotorInformation.IsEquinoxMotor);
+        }
+
+        [Fact]
+        public void DeviceInformationDialogShowsTheBoardUntilItIsClosed()
+        {
+            var controlBoard = this.eclipse.ControlBoard.DataLogMode;
+            string partNumber = null;
+            Ui.Run(() =>
+            {
+                using (var dialog = new DeviceInformationDialog(controlBoard))
+                using (new DialogWatcher(form =>
+                    {
+                        Ui.WaitFor(() => Ui.Find<System.Windows.Forms.Label>(form, "cbPartNumber").Text == "3942");
+                        partNumber = Ui.Find<System.Windows.Forms.Label>(form, "cbPartNumber").Text;
+                        // The close box, not OK.
+                        form.Close();
+                    }))
+                {
+                    dialog.ShowDialog();
+                }
+            });
+            Assert.Equal("3942", partNumber);
+
+            // The closed dialog holds up no later reply.
+            int interpreted = 0;
+            controlBoard.DeviceInformation.DataInterpreted += (sender, e) => interpreted++;
+            controlBoard.RetrieveDeviceInformation();
+            Assert.True(SimulatedDevice.Until(() => interpreted == 1));
         }
 
         [Fact]

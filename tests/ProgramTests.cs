@@ -139,7 +139,7 @@ namespace ZaltaRex.Tests
         [Fact]
         public void ControlPanelShowsAnE3Board()
         {
-            WithControlPanel("7960", string.Format(ControlBoardLine, "0004", "03"), panel =>
+            WithControlPanel("7960", string.Format(ControlBoardLine, "0004", "03"), (panel, controlBoard) =>
             {
                 Assert.True(Ui.WaitFor(() => Ui.Find<Label>(panel, "lbLcdDisplay").Text == "2.0 LPM"));
                 Assert.Equal("E3", ControlBoardRealTimeData.CBVersion);
@@ -150,13 +150,21 @@ namespace ZaltaRex.Tests
                 Assert.True(Ui.Find<PictureBox>(panel, "pbRunningLight").Visible);
                 Assert.True(Ui.Find<PictureBox>(panel, "pbExternalPower").Visible);
                 Assert.False(Ui.Find<PictureBox>(panel, "greenFlowModePictureBox").Visible);
+
+                // The alarm screen: each increase press shows the next alarm, and bit 10 has no text.
+                controlBoard.RealTimeData.InterpretData(string.Format(ControlBoardLine, "0408", "03").Replace("SCN:000", "SCN:001"));
+                Ui.Find<Button>(panel, "increaseFlowButton").PerformClick();
+                Assert.Equal("O2 < 85%", Ui.Find<Label>(panel, "lbLcdDisplay").Text);
+                Ui.Find<Button>(panel, "increaseFlowButton").PerformClick();
+                Ui.Find<Button>(panel, "increaseFlowButton").PerformClick();
+                Assert.Equal("O2 < 85%", Ui.Find<Label>(panel, "lbLcdDisplay").Text);
             });
         }
 
         [Fact]
         public void ControlPanelShowsAnEquinoxBoard()
         {
-            WithControlPanel("4813", string.Format(ControlBoardLine, "0001", "90"), panel =>
+            WithControlPanel("4813", string.Format(ControlBoardLine, "0001", "90"), (panel, controlBoard) =>
             {
                 Assert.True(Ui.WaitFor(() => Ui.Find<Label>(panel, "lbLcdDisplayEq").Text == "P32mL2"));
                 Assert.Equal("EQ", ControlBoardRealTimeData.CBVersion);
@@ -245,9 +253,10 @@ namespace ZaltaRex.Tests
 
         /// <summary>
         /// Opens the control panel on a board with this part number, whose device information
-        /// sets the layout, and runs the check once the real-time line is read with it.
+        /// sets the layout, and runs the check on it and the board once the real-time line is read
+        /// with it.
         /// </summary>
-        private static void WithControlPanel(string controlBoardPart, string controlBoardLine, Action<ControlPanelDialog> check)
+        private static void WithControlPanel(string controlBoardPart, string controlBoardLine, Action<ControlPanelDialog, ControlBoardDataLogMode> check)
         {
             ControlBoardRealTimeData.CBVersion = null;
             FailureCode.statusCode = null;
@@ -268,7 +277,7 @@ namespace ZaltaRex.Tests
                     Assert.True(Ui.WaitFor(() => ControlBoardRealTimeData.CBVersion != null));
                     controlBoard.RealTimeData.InterpretData(controlBoardLine);
                     controlBoard.RealTimeData.InterpretData(controlBoardLine);
-                    check(panel);
+                    check(panel, controlBoard);
                 }
             });
         }

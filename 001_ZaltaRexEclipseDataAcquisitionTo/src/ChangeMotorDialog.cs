@@ -138,10 +138,9 @@ namespace ZaltaRex.EclipseDataAcquisitionTool
                 // The unsubscribe handler is only attached on paths that also subscribe, so
                 // closing never removes a handler that was never added.
                 this.Closed += new EventHandler(this.MotorConfigurationDialog_Closed);
-                // The read is requested before the handler is attached, so a reply raised
-                // synchronously inside this call would be missed.
-                this.controlBoardDataLogMode.RetrieveMotorInformation();
+                // The handler is attached before the read is requested, so no reply is missed.
                 this.controlBoardDataLogMode.MotorInformation.DataInterpreted += new EventHandler(this.MotorInformation_DataInterpreted);
+                this.controlBoardDataLogMode.RetrieveMotorInformation();
             }
             else
             {

@@ -47,7 +47,10 @@ namespace ZaltaRex.EclipseDataAcquisitionTool
 
                 // A fresh dialog is shown over this one with the stored ports, not the rejected
                 // selection; this dialog still closes with OK after it returns.
-                new CommunicationsDialog(this.eclipse).ShowDialog();
+                using (var dialog = new CommunicationsDialog(this.eclipse))
+                {
+                    dialog.ShowDialog();
+                }
             }
             else
             {
@@ -69,7 +72,10 @@ namespace ZaltaRex.EclipseDataAcquisitionTool
                     MessageBox.Show(ex.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
                     // On any failure, including a port that cannot open, the user is offered the
                     // dialog again; logging stays stopped unless a retry succeeds.
-                    new CommunicationsDialog(this.eclipse).ShowDialog();
+                    using (var dialog = new CommunicationsDialog(this.eclipse))
+                    {
+                        dialog.ShowDialog();
+                    }
                 }
             }
         }

@@ -854,8 +854,8 @@ namespace ZaltaRex.EclipseDataAcquisitionTool
 
             if (ControlBoardEventLog.AlarmCode != 0)
             {
-                // At most 10 bits are checked per call. When the index reaches MaximumAlarm, the
-                // walk restarts at bit 0 on the next call.
+                // At most 10 bits are checked per call. When the index reaches the last text, the
+                // walk restarts at bit 0.
                 for (int i =1 ; i <(int) LCDAlarmEnum.MaximumAlarm ; i++)       // E3
                 {
                     int TempAlarm = (ControlBoardEventLog.AlarmCode & AlarmPointer );
@@ -870,7 +870,7 @@ namespace ZaltaRex.EclipseDataAcquisitionTool
                         // Writes only the Eclipse LCD label; the Equinox label is not changed
                         // here.
                         lbLcdDisplay.Text = LCDAlarmText[AlarmLCDIndex];
-                        if (AlarmLCDIndex >= (int) LCDAlarmEnum.MaximumAlarm)
+                        if (AlarmLCDIndex >= (int) LCDAlarmEnum.MaximumAlarm - 1)
                         {
                             AlarmLCDIndex =0;
                             AlarmPointer = 1;
@@ -879,7 +879,7 @@ namespace ZaltaRex.EclipseDataAcquisitionTool
                     }
                     else
                     {
-                        if (AlarmLCDIndex >= (int) LCDAlarmEnum.MaximumAlarm)
+                        if (AlarmLCDIndex >= (int) LCDAlarmEnum.MaximumAlarm - 1)
                         {
                             AlarmLCDIndex =0;
                             AlarmPointer = 1;

@@ -58,9 +58,14 @@ namespace ZaltaRex.EclipseDataAcquisitionTool
         private void DeviceInformation_DataInterpreted(object sender, EventArgs e)
         {
             // The event can fire on a non-UI thread before the window handle exists; BeginInvoke
-            // needs a created handle, so this thread waits until the form is shown.
+            // needs a created handle, so this thread waits until the form is shown, unless it has
+            // already been closed.
             while(!this.Created)
             {
+                if (this.IsDisposed)
+                {
+                    return;
+                }
                 Thread.Sleep(1);
             }
             // Label updates must run on the UI thread that owns the controls.
@@ -111,6 +116,12 @@ namespace ZaltaRex.EclipseDataAcquisitionTool
             if (disposing && this.components != null)
             {
                 this.components.Dispose();
+            }
+            // However the dialog was closed, the shared data log mode no longer calls it.
+            if (disposing)
+            {
+                controlBoardDataLogMode.DeviceInformation.DataInterpreted -=
+                    new EventHandler(DeviceInformation_DataInterpreted);
             }
             base.Dispose(disposing);
         }

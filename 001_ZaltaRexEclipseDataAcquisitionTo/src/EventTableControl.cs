@@ -21,6 +21,9 @@ namespace ZaltaRex.EclipseDataAcquisitionTool
         {
             if (disposing && this.components != null)
                 this.components.Dispose();
+            // Released here so the mode no longer adds rows to a disposed table.
+            if (disposing)
+                this.DataLogMode = null;
             base.Dispose(disposing);
         }
 
@@ -86,10 +89,11 @@ namespace ZaltaRex.EclipseDataAcquisitionTool
             {
                 return this.dataLogMode;
             }
-            // A handler is added on each non-null set and never removed. Setting the same mode
-            // twice adds every event twice, and a replaced mode keeps feeding this table.
+            // The handler moves from the replaced mode to the new one; null only removes it.
             set
             {
+                if (this.dataLogMode != null)
+                    this.dataLogMode.EventLogReceived -= new EventHandler<EventLogReceivedEventArgs>(DataLogMode_EventLogReceived);
                 this.dataLogMode = value;
                 if (value == null)
                     return;

@@ -216,7 +216,7 @@ namespace ZaltaRex.EclipseDataAcquisitionTool
             {
                 if (flowGainNumericUpDownControl.Value == flowGain && flowOffsetNumericUpDownControl.Value == flowOffset)
                 {
-                    flowOffsetNumericUpDownControl.Value = flowGain;
+                    flowGainNumericUpDownControl.Value = flowGain;
                     flowOffsetNumericUpDownControl.Value = flowOffset;
                     result++;
                 }

@@ -23,10 +23,9 @@ namespace ZaltaRex.EclipseDataAcquisitionTool
             controlBoardDataLogMode = dataLogMode;
             powerManagerDataLogMode = PMdataLogMode;
 
-            // The request is sent before the handler is attached, so the form relies on the reply
-            // arriving after the subscription.
-            controlBoardDataLogMode.RetrieveMotorInformation();
+            // The handler is attached before the request, so the reply cannot come too early.
             controlBoardDataLogMode.MotorInformation.DataInterpreted += new EventHandler(MotorInformation_DataInterpreted);
+            controlBoardDataLogMode.RetrieveMotorInformation();
         }
 
         void MotorConfigurationDialog_Closed(object sender, EventArgs e)
@@ -64,7 +63,10 @@ namespace ZaltaRex.EclipseDataAcquisitionTool
         /// </summary>
         private void ChangeButton_Click(object sender, EventArgs e)
         {
-            new ChangeMotorDialog(controlBoardDataLogMode, powerManagerDataLogMode).ShowDialog();
+            using (var dialog = new ChangeMotorDialog(controlBoardDataLogMode, powerManagerDataLogMode))
+            {
+                dialog.ShowDialog();
+            }
         }
 
         #region Windows Form Designer generated code

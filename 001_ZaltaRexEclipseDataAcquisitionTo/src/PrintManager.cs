@@ -145,18 +145,24 @@ namespace ZaltaRex.EclipseDataAcquisitionTool
             this.printDialog = new PrintDialog();
             this.printDialog.UseEXDialog = true;
 
-            // The file is only sent to the printer on OK; the reader is closed in either case.
-            if (this.printDialog.ShowDialog() == DialogResult.OK)
+            // The file is only sent to the printer on OK; the reader is closed in either case, also
+            // when printing fails.
+            try
             {
-                this.printDocument.PrinterSettings = this.printDialog.PrinterSettings;
-                // Print raises PrintPage repeatedly, reading onward from the same reader until it
-                // returns null.
-                this.printDocument.Print();
+                if (this.printDialog.ShowDialog() == DialogResult.OK)
+                {
+                    this.printDocument.PrinterSettings = this.printDialog.PrinterSettings;
+                    // Print raises PrintPage repeatedly, reading onward from the same reader until it
+                    // returns null.
+                    this.printDocument.Print();
+                }
             }
-
-            // The report file stays on disk after printing and is overwritten by the next
-            // PrintManager.
-            this.streamToPrint.Close();
+            finally
+            {
+                // The report file stays on disk after printing and is overwritten by the next
+                // PrintManager.
+                this.streamToPrint.Close();
+            }
         }
 
         /// <summary>

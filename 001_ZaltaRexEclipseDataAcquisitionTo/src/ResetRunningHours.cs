@@ -626,7 +626,8 @@ namespace ZaltaRex.EclipseDataAcquisitionTool {
                 fail = true;
             }
             int counter;
-            if (!int.TryParse(inputData, out counter)){
+            // A negative count would be written as a huge one.
+            if (!int.TryParse(inputData, out counter) || counter < 0){
                 MessageBox.Show("The data entered is not number");
                 fail = true;
             }

@@ -34,10 +34,13 @@ namespace ZaltaRex.EclipseDataAcquisitionTool
         }
 
         /// <summary>
-        /// Only adds a handler. Calling this again leaves the earlier mode still subscribed.
+        /// The handler moves from the earlier mode to this one, and is removed when the control is
+        /// disposed.
         /// </summary>
         public void SetDataLogMode(DataLogMode mode)
         {
+            if (this.dataLogMode != null)
+                this.dataLogMode.NewLineReceived -= new EventHandler<NewLineReceivedEventArgs>(DataLogMode_NewLineReceived);
             this.dataLogMode = mode;
             this.dataLogMode.NewLineReceived += new EventHandler<NewLineReceivedEventArgs>(DataLogMode_NewLineReceived);
         }
@@ -58,6 +61,10 @@ namespace ZaltaRex.EclipseDataAcquisitionTool
         /// </summary>
         private void DataLogMode_NewLineReceived(object sender, NewLineReceivedEventArgs e)
         {
+            // BeginInvoke needs a window handle; lines that come before it, or after it is gone,
+            // are dropped.
+            if (!this.IsHandleCreated)
+                return;
             this.BeginInvoke((Delegate) new MethodInvoker(() =>
             {
                 // Skips updates queued before the handle was created or after it was destroyed.
@@ -82,6 +89,8 @@ namespace ZaltaRex.EclipseDataAcquisitionTool
         {
             if (disposing && this.components != null)
                 this.components.Dispose();
+            if (disposing && this.dataLogMode != null)
+                this.dataLogMode.NewLineReceived -= new EventHandler<NewLineReceivedEventArgs>(DataLogMode_NewLineReceived);
             base.Dispose(disposing);
         }
 
