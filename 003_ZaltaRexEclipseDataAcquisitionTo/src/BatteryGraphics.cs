@@ -61,6 +61,8 @@ namespace ZaltaRex.EclipseDataAcquisitionTool
 				{
 					components.Dispose();
 				}
+				if (bitmap != null)
+					bitmap.Dispose();
 			}
 			base.Dispose(disposing);
 		}
@@ -94,13 +96,16 @@ namespace ZaltaRex.EclipseDataAcquisitionTool
 
 			if ( (bitmap == null) || (bResized) )
 			{
-				// Create a new graphics image
+				// Create a new graphics image, freeing the one it replaces
+				if (bitmap != null)
+					bitmap.Dispose();
 				bitmap = new Bitmap(rect.Width, rect.Height);
 				Graphics new_grfx = Graphics.FromImage(bitmap);
 				
 				// Draw new image
 				DrawTankImage(new_grfx, rect, currFillPercent, this.BackColor, 
 					currVesselColor, currGasColor, currFluidColor);
+				new_grfx.Dispose();
 
 				// Draw the image onto the control			
 				grfx.DrawImage(bitmap, rect.X, rect.Y); 
@@ -112,6 +117,7 @@ namespace ZaltaRex.EclipseDataAcquisitionTool
 				Graphics new_grfx = Graphics.FromImage(bitmap);
 				DrawTankImage(new_grfx, rect, currFillPercent, this.BackColor, 
 					currVesselColor, currGasColor, currFluidColor);
+				new_grfx.Dispose();
 				grfx.DrawImage(bitmap, rect.X, rect.Y);
 				bRedrawNeeded = false;
 			}
@@ -135,6 +141,7 @@ namespace ZaltaRex.EclipseDataAcquisitionTool
 						IncDrawTankImage(new_grfx, rect, prevFillPercent, currFillPercent,
 							currGasColor, currFluidColor);
 					}
+					new_grfx.Dispose();
 				}
 				// Draw the image onto the graphics image
 				grfx.DrawImage(bitmap, rect.X, rect.Y); 
@@ -205,6 +212,7 @@ namespace ZaltaRex.EclipseDataAcquisitionTool
 			grfx.FillRectangle(gasBrush, newRect);
 
 			// Draw battery tank with both gas and fluid
+			brush.Dispose();
 			brush = new SolidBrush(currGasColor);
 			Brush fluidBrush = new SolidBrush(currFluidColor);
 			newRect = new Rectangle(
@@ -290,6 +298,10 @@ namespace ZaltaRex.EclipseDataAcquisitionTool
 					}
 				}
 			}
+			brush.Dispose();
+			pen.Dispose();
+			gasBrush.Dispose();
+			fluidBrush.Dispose();
 		}
 
 		// Method to update the tank image incrementally
@@ -436,6 +448,7 @@ namespace ZaltaRex.EclipseDataAcquisitionTool
 						rect.Width - 2 * halfWidthInPercent * diff, height);
 				}
 			}
+			brush.Dispose();
 		}
 
 		// Suppress default background painting

@@ -96,6 +96,10 @@ namespace ZaltaRex.EclipseDataAcquisitionTool
 				{
 					components.Dispose();
 				}
+				// Stops the ticks and frees the cached image.
+				timerInterval.Dispose();
+				if (bitmap != null)
+					bitmap.Dispose();
 			}
 			base.Dispose(disposing);
 		}
@@ -117,12 +121,15 @@ namespace ZaltaRex.EclipseDataAcquisitionTool
 			// reused so earlier trace segments stay on it.
 			if ( (bitmap == null) || (bResized) )
 			{
-				// Create a new graphics image
+				// Create a new graphics image, freeing the one it replaces
+				if (bitmap != null)
+					bitmap.Dispose();
 				bitmap = new Bitmap(rect.Width, rect.Height);
 				Graphics new_grfx = Graphics.FromImage(bitmap);
 				
 				// Draw new image
 				DrawChartImage(new_grfx, rect);
+				new_grfx.Dispose();
 
 				// Draw the image onto the control			
 				grfx.DrawImage(bitmap, rect.X, rect.Y); 
@@ -133,6 +140,7 @@ namespace ZaltaRex.EclipseDataAcquisitionTool
 			{
 				Graphics new_grfx = Graphics.FromImage(bitmap);
 				DrawChartImage(new_grfx, rect);
+				new_grfx.Dispose();
 				grfx.DrawImage(bitmap, rect.X, rect.Y);
 				bRedrawNeeded = false;
 			}
@@ -143,6 +151,7 @@ namespace ZaltaRex.EclipseDataAcquisitionTool
 				// Plain invalidations, such as timer ticks, only add the newest segment to the
 				// cached image.
 				IncDrawChartImage(new_grfx, rect);
+				new_grfx.Dispose();
 				grfx.DrawImage(bitmap, rect.X, rect.Y); 
 			}
 
@@ -255,6 +264,7 @@ namespace ZaltaRex.EclipseDataAcquisitionTool
 				color = defaultBorderColor;
 			Brush brush = new SolidBrush(color);
 			grfx.FillRectangle(brush, rect);
+			brush.Dispose();
 		}
 
 		private void DrawAxesNLabels(Graphics grfx, Rectangle rect)
@@ -294,6 +304,7 @@ namespace ZaltaRex.EclipseDataAcquisitionTool
 			// Draw axes labels using the axes level vars
 			Font font = new Font("Arial", (float)fontSize, FontStyle.Regular);
 			Brush labelBrush = new SolidBrush(lblColor);		
+			pen.Dispose();
 			pen = new Pen(majorColor);		// Reusing this pen for major div lines
 			Pen minorPen = new Pen(minorColor);
 			grfx.DrawString(minXValue.ToString(), font, labelBrush, rect.X-xOffset, 
@@ -359,6 +370,7 @@ namespace ZaltaRex.EclipseDataAcquisitionTool
 			}
 
 			// Draw title and axes annotations
+			font.Dispose();
 			font = new Font("Arial", (float)(fontSize + 1), FontStyle.Regular);
 			if (xAxisLabel.Length > 0)
 			{
@@ -374,11 +386,17 @@ namespace ZaltaRex.EclipseDataAcquisitionTool
 			}
 			if (title.Length > 0)
 			{
+				font.Dispose();
 				font = new Font("Arial", (float)(fontSize + 2), FontStyle.Bold);
 				SizeF titleSize = grfx.MeasureString(title, font);
 				grfx.DrawString(title, font, labelBrush, rect.X + (rect.Width - titleSize.Width)/2, 
 					rect.Y-titleSize.Height-2);
 			}
+			brush.Dispose();
+			pen.Dispose();
+			minorPen.Dispose();
+			font.Dispose();
+			labelBrush.Dispose();
 		}
 
 
@@ -400,6 +418,8 @@ namespace ZaltaRex.EclipseDataAcquisitionTool
 				Color col = GraphicsUtility.GetSystemColorSafeFromName(penColorName[i]);
 				if (col == Color.Empty)
 					col = defaultPenColor[i];
+				if (paramPen[i] != null)
+					paramPen[i].Dispose();
 				paramPen[i] = new Pen(col);
 			}
 		}
@@ -670,7 +690,7 @@ namespace ZaltaRex.EclipseDataAcquisitionTool
 		{
 			// Starts one interval early because the first tick adds samplingInterval, so the first
 			// plotted x is minXValue.
-			currX = minXValue - samplingInterval;
+			currX = minXValue * xConversionFactor - samplingInterval;
 			// A full redraw on the next paint clears the traces from any earlier run.
 			bRedrawNeeded = true;
 			ResetDrawnPts();
