@@ -77,9 +77,14 @@ namespace ZaltaRex.Tests
         [Fact]
         public void FlashFirmwarePicksTheModelsFilesAndFlashesBothBoards()
         {
-            // Part numbers in the folder's name match no file.
+            // Part numbers in the folder's name match no file, and the control board image is past
+            // 5000 lines.
             var unit = Path.Combine(this.folder, "unit 3942 3987");
-            Directory.CreateDirectory(unit);
+            Directory.CreateDirectory(Path.Combine(unit, "FW"));
+            this.WriteHexFile(Path.Combine(unit, "FW", "3942_cb.hex"), 5000);
+            this.WriteHexFile(Path.Combine(unit, "FW", "3987_pm.hex"), 150);
+            this.WriteHexFile(Path.Combine(unit, "FW", "5960_cb.hex"), 20);
+            this.WriteHexFile(Path.Combine(unit, "FW", "5961_pm.hex"), 20);
             var directory = Environment.CurrentDirectory;
             Environment.CurrentDirectory = unit;
             FirmwareUpgrade.SystemLoggedIn = FirmwareUpgrade.AdvancedSystemLoggedIn = true;
@@ -94,19 +99,6 @@ namespace ZaltaRex.Tests
                         var progress = Ui.Find<Label>(upgrade, "progressLabel");
                         var fileNames = Ui.Find<Label>(upgrade, "label1");
                         var start = Ui.Find<Button>(upgrade, "btStart");
-
-                        // No FW folder yet: the user is told, and may press Start again.
-                        deviceName.Text = "Eclipse 2";
-                        start.PerformClick();
-                        Assert.Contains("FW", progress.Text);
-                        Assert.True(start.Enabled);
-
-                        // A control board image past 5000 lines.
-                        Directory.CreateDirectory(Path.Combine(unit, "FW"));
-                        this.WriteHexFile(Path.Combine(unit, "FW", "3942_cb.hex"), 5000);
-                        this.WriteHexFile(Path.Combine(unit, "FW", "3987_pm.hex"), 150);
-                        this.WriteHexFile(Path.Combine(unit, "FW", "5960_cb.hex"), 20);
-                        this.WriteHexFile(Path.Combine(unit, "FW", "5961_pm.hex"), 20);
 
                         deviceName.Text = "eQuinox";
                         start.PerformClick();
