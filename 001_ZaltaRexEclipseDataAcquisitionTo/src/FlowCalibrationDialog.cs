@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Threading;
 using System.Windows.Forms;
 using ZaltaRex.Devices;
@@ -62,7 +63,7 @@ namespace ZaltaRex.EclipseDataAcquisitionTool
                         eclipse.ControlBoard.DataLogMode.ToggleFlowMode();
                     }
                     // The combo text must parse as a number; it starts as "3.0".
-                    eclipse.ControlBoard.DataLogMode.SetFlowRate(Convert.ToDouble(flowSettingComboBox.Text));
+                    eclipse.ControlBoard.DataLogMode.SetFlowRate(Convert.ToDouble(flowSettingComboBox.Text, CultureInfo.InvariantCulture));
                     if (!FindFlowAndOffset())
                     {
                         MessageBox.Show(@"Flow Gain or Flow Offset reading error!");
@@ -137,7 +138,7 @@ namespace ZaltaRex.EclipseDataAcquisitionTool
                 {
                     eclipse.ControlBoard.DataLogMode.ToggleFlowMode();
                 }
-                eclipse.ControlBoard.DataLogMode.SetFlowRate(Convert.ToDouble(flowSettingComboBox.Text));
+                eclipse.ControlBoard.DataLogMode.SetFlowRate(Convert.ToDouble(flowSettingComboBox.Text, CultureInfo.InvariantCulture));
             }
         }
 
@@ -191,7 +192,7 @@ namespace ZaltaRex.EclipseDataAcquisitionTool
                     {
                         eclipse.ControlBoard.DataLogMode.ToggleFlowMode();
                     }
-                    eclipse.ControlBoard.DataLogMode.SetFlowRate(Convert.ToDouble(flowSettingComboBox.Text));
+                    eclipse.ControlBoard.DataLogMode.SetFlowRate(Convert.ToDouble(flowSettingComboBox.Text, CultureInfo.InvariantCulture));
                     if (!FindFlowAndOffset())
                     {
                         MessageBox.Show(@"Flow Gain or Flow Offset reading error!");
